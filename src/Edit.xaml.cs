@@ -1,0 +1,49 @@
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Shell;
+
+
+namespace SimpleNotepad
+{
+    public partial class Edit : PhoneApplicationPage
+    {
+        public Edit()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The index arrives as the "parametr1" query value built by ListOfNotes; int.Parse throws
+        /// if it is absent or not a number.
+        /// </summary>
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+
+            base.OnNavigatedTo(e);
+            string zmienna;
+            this.NavigationContext.QueryString.TryGetValue("parametr1", out zmienna);
+            // The index is kept in a text element so Save_Click can find the same note after the
+            // page is shown.
+            this.indeks.Text = zmienna;
+            this.title.Text = App.notes[int.Parse(zmienna)].Title;
+            this.content.Text = App.notes[int.Parse(zmienna)].Note;
+        }
+
+        private void Save_Click(object sender, RoutedEventArgs e)
+        {
+            string i;
+            i = indeks.Text;
+            // Title and content are written back unvalidated, so an edited title may be empty or
+            // longer than ten characters.
+            App.notes[int.Parse(i)].Title = title.Text;
+            App.notes[int.Parse(i)].Note = content.Text;
+            NavigationService.GoBack();
+            
+        }
+        
+
+
+
+    }
+}

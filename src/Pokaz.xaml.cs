@@ -1,0 +1,32 @@
+using System.Windows.Controls;
+using Microsoft.Phone.Controls;
+
+
+namespace SimpleNotepad
+{
+    public partial class Pokaz : PhoneApplicationPage
+    {
+        public Pokaz()
+        {
+            InitializeComponent();
+        }
+
+       
+        /// <summary>
+        /// Reads the "parametr1" index sent by ListOfNotes; int.Parse throws if it is absent or not
+        /// a number.
+        /// </summary>
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+
+            base.OnNavigatedTo(e);
+            string zmienna;
+            this.NavigationContext.QueryString.TryGetValue("parametr1", out zmienna);
+            this.title.Text = App.notes[int.Parse(zmienna)].Title;
+            this.note.Text = App.notes[int.Parse(zmienna)].Note;
+            // Godzina is stored in UTC and uses the phone's culture format, so the text adds the
+            // UTC label.
+            this.godzina.Text = "Create Date: " + App.notes[int.Parse(zmienna)].Godzina + " UTC";
+        }
+    }
+}
