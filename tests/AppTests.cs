@@ -78,4 +78,27 @@ public class AppTests
         App.notes = new ObservableCollection<App.Dane>();
         Assert.Matches("== ListOfNotes\n  0: B .*\n" + Bar, Run("tap show notes"));
     }
+
+    [Fact]
+    public void ShowsTheSelectedNote()
+    {
+        string output = Run([.. Add("A", "a"), .. Add("B", "b"), "tap show notes", "tap show", "select 1", "tap show", "back",
+            "select 0", "tap delete", "ok", "select 0", "tap delete", "ok", "tap show"]);
+        Assert.Contains("! Choose note first\n", output);
+        Assert.Matches("== Pokaz\nB\nb\nCreate Date: .+ UTC\n== ListOfNotes\n  0: A", output);
+        Assert.Matches("! There is no notes to show\n== ListOfNotes\n" + Bar, output);
+    }
+
+    [Fact]
+    public void EditsTheSelectedNote()
+    {
+        string output = Run([.. Add("A", "a"), .. Add("B", "b"), "tap show notes", "tap edit", "select 1", "tap edit",
+            "type title New", "type content fresh", "tap save", "tap show", "back",
+            "select 0", "tap delete", "ok", "select 0", "tap delete", "ok", "tap edit"]);
+        Assert.Contains("! Choose note first\n", output);
+        Assert.Contains("== Edit\n1\ntitle: [B]\ncontent: [b]\n", output);
+        Assert.Matches("\\(save\\)\n== ListOfNotes\n  0: A .*\n\\* 1: New ", output);
+        Assert.Matches("== Pokaz\nNew\nfresh\nCreate Date: .+ UTC\n== ListOfNotes", output);
+        Assert.Matches("! There is no notes to edit\n== ListOfNotes\n" + Bar, output);
+    }
 }
