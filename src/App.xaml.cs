@@ -17,8 +17,8 @@ namespace SimpleNotepad
     {
 
         /// <summary>
-        /// Static so every page reads and edits the same list; odczyt replaces the whole
-        /// collection, so pages must not keep an old reference.
+        /// Static so every page reads and edits the same list; odczyt refills this same
+        /// collection, so a page bound to it stays bound after a reload.
         /// </summary>
         public static ObservableCollection<Dane> notes =
             new ObservableCollection<Dane>();
@@ -161,9 +161,11 @@ namespace SimpleNotepad
                     {
                         XmlSerializer ser = new XmlSerializer(typeof(ObservableCollection<Dane>));
                         ObservableCollection<Dane> pokaz = (ObservableCollection<Dane>)ser.Deserialize(isfs);
-                        // Replaces the reference instead of filling the old collection, so
-                        // bindings made before this still point to the old list.
-                        notes = pokaz;
+                        // Fills the old collection instead of replacing the reference, so
+                        // bindings made before this still show the loaded list.
+                        notes.Clear();
+                        foreach (Dane dane in pokaz)
+                            notes.Add(dane);
                     }
                 }
             }

@@ -18,8 +18,8 @@ namespace SimpleNotepad
             this.Loaded += ListOfNotes_Loaded;
         }
         /// <summary>
-        /// ItemsSource is set again on every load because App.odczyt can replace App.notes with a
-        /// new collection after resume.
+        /// ItemsSource is set again on every load, so the list shows the collection that App.notes
+        /// holds now.
         /// </summary>
         private void ListOfNotes_Loaded(object sender, RoutedEventArgs e)
         {
