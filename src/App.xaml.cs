@@ -42,17 +42,17 @@ namespace SimpleNotepad
 
 
             /// <summary>
-            /// Exposed as a string so XmlSerializer stores it as text; it uses the current culture
-            /// format in both directions.
+            /// Exposed as a string so XmlSerializer stores it as text; it uses the invariant culture
+            /// format in both directions, so a change of the phone's region does not change it.
             /// </summary>
             public string Godzina
             {
-                get { return this._godzina.ToString(); }
+                get { return this._godzina.ToString(System.Globalization.CultureInfo.InvariantCulture); }
                 set
                 {
                     // If the text does not parse, TryParse sets _godzina to DateTime.MinValue
                     // instead of throwing.
-                    DateTime.TryParse(value, out _godzina);
+                    DateTime.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _godzina);
                 }
             }
             public string Linia

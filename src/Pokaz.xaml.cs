@@ -24,8 +24,7 @@ namespace SimpleNotepad
             this.NavigationContext.QueryString.TryGetValue("parametr1", out zmienna);
             this.title.Text = App.notes[int.Parse(zmienna)].Title;
             this.note.Text = App.notes[int.Parse(zmienna)].Note;
-            // Godzina is stored in UTC and uses the phone's culture format, so the text adds the
-            // UTC label.
+            // Godzina is stored in UTC, so the text adds the UTC label.
             this.godzina.Text = "Create Date: " + App.notes[int.Parse(zmienna)].Godzina + " UTC";
         }
     }
