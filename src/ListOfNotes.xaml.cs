@@ -38,7 +38,7 @@ namespace SimpleNotepad
         /// Passes the selected list index in the query string; Pokaz reads it as an index into
         /// App.notes.
         /// </summary>
-        private void ApplicationBarIconButton_Click(object sender, EventArgs e) // przejscie do Pokaz
+        private void Show_Click(object sender, EventArgs e)
         {
             // SelectedIndex is -1 when nothing is selected.
             if (Lista.SelectedIndex != -1)
@@ -60,7 +60,7 @@ namespace SimpleNotepad
             }
         }
 
-        private void ApplicationBarIconButton_Click_1(object sender, EventArgs e) //delete
+        private void Delete_Click(object sender, EventArgs e)
         {
             if (Lista.SelectedIndex != -1)
             {
