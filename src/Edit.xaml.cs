@@ -21,13 +21,13 @@ namespace SimpleNotepad
         {
 
             base.OnNavigatedTo(e);
-            string zmienna;
-            this.NavigationContext.QueryString.TryGetValue("parametr1", out zmienna);
+            string indeks;
+            this.NavigationContext.QueryString.TryGetValue("parametr1", out indeks);
             // The index is kept in a text element so Save_Click can find the same note after the
             // page is shown.
-            this.indeks.Text = zmienna;
-            this.title.Text = App.notes[int.Parse(zmienna)].Title;
-            this.content.Text = App.notes[int.Parse(zmienna)].Note;
+            this.indeks.Text = indeks;
+            this.title.Text = App.notes[int.Parse(indeks)].Title;
+            this.content.Text = App.notes[int.Parse(indeks)].Note;
         }
 
         private void Save_Click(object sender, RoutedEventArgs e)

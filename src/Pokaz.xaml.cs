@@ -20,12 +20,12 @@ namespace SimpleNotepad
         {
 
             base.OnNavigatedTo(e);
-            string zmienna;
-            this.NavigationContext.QueryString.TryGetValue("parametr1", out zmienna);
-            this.title.Text = App.notes[int.Parse(zmienna)].Title;
-            this.note.Text = App.notes[int.Parse(zmienna)].Note;
+            string indeks;
+            this.NavigationContext.QueryString.TryGetValue("parametr1", out indeks);
+            this.title.Text = App.notes[int.Parse(indeks)].Title;
+            this.note.Text = App.notes[int.Parse(indeks)].Note;
             // Godzina is stored in UTC, so the text adds the UTC label.
-            this.godzina.Text = "Create Date: " + App.notes[int.Parse(zmienna)].Godzina + " UTC";
+            this.godzina.Text = "Create Date: " + App.notes[int.Parse(indeks)].Godzina + " UTC";
         }
     }
 }
