@@ -64,9 +64,7 @@ namespace SimpleNotepad
         {
             if (Lista.SelectedIndex != -1)
             {
-                string zapyt;
-                zapyt = "Are you sure?";
-                if (MessageBox.Show(zapyt, "Note deleting", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+                if (MessageBox.Show("Are you sure?", "Note deleting", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
                     // The list is bound to App.notes, so removing from the collection also removes
                     // the row from the list.
